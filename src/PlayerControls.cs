@@ -58,13 +58,13 @@ public class PlayerControls : MonoBehaviour
                 cam.GetComponent<MotionBlur>().enabled = true;
                 blurParticles.SetActive(true);
 
-                // blurBool is set once and never cleared here, so ReduceBlurBar is scheduled once
+                // blurBool is set once and never cleared here, so FinishBlur is scheduled once
                 // per component lifetime.
                 if (blurBool == false)
                 {
                     blurBool = true;
 
-                    Invoke("ReduceBlurBar", 1);
+                    Invoke("FinishBlur", 1);
                     
                 }
 
