@@ -189,7 +189,7 @@ namespace UnityEngine
 
         public Transform parent { get; private set; }
 
-        public Vector3 localPosition { get; set; }
+        internal Vector3 localPosition { get; set; }
 
         public Vector3 position
         {

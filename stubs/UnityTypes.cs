@@ -35,8 +35,6 @@ namespace UnityEngine
             float length = d.magnitude;
             return length <= maxDistanceDelta || length == 0 ? target : current + d * (maxDistanceDelta / length);
         }
-
-        public override string ToString() => "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
     }
 
     /// <summary>Stands as its Euler angles.</summary>
