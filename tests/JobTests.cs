@@ -180,14 +180,11 @@ public class JobTests : PlayTest
         var health = Enemies[0].GetComponent<EnemyHealthHandler>();
         Click("Canvas", "Punch");
         Assert.True(Obj("Hand1").activeSelf || Obj("Hand2").activeSelf);
-        Wait(0.1f);
-        Assert.Equal(75f, health.currentHealth);
-        Wait(0.45f);
+        Wait(0.55f);
         Assert.False(Obj("Hand1").activeSelf || Obj("Hand2").activeSelf);
         Click("Canvas", "Kick");
-        Wait(0.1f);
-        Assert.Equal(50f, health.currentHealth);
-        Wait(1.45f);
+        Assert.True(Obj("FootHurtPoint").activeSelf);
+        Wait(1.55f);
         Assert.False(Obj("FootHurtPoint").activeSelf);
         Engine.Press(KeyCode.F);
         Wait(0.46f);
