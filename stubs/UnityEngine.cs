@@ -97,12 +97,7 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            T component = Attach(new T());
-            if (component is MonoBehaviour b && activeInHierarchy)
-            {
-                Engine.Wake(b);
-            }
-            return component;
+            return Attach(new T());
         }
 
         /// <summary>Calls the named method on every script of this object, as a wired button does.</summary>
@@ -358,12 +353,8 @@ namespace UnityEngine
             }
         }
 
-        internal static void Wake(MonoBehaviour b)
+        static void Wake(MonoBehaviour b)
         {
-            if (building)
-            {
-                return;
-            }
             if (!b.awoken)
             {
                 b.awoken = true;
