@@ -25,11 +25,6 @@ public class PlayerDetectionStoneman : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
-        float distance = Vector3.Distance(goku.transform.position, enemy.transform.position);
-
-
-
         if (Vector3.Distance(goku.transform.position, enemy.transform.position) < (PlayerPrefs.GetInt("Levels Unlocked") * 20 + 20))
         {
             playerDetected = true;
