@@ -54,10 +54,10 @@ public class SurvivalModeHandler : MonoBehaviour
     public class LevelEnemies
     {
         public string name;
-        public List<SurvivalModeHandler.Enemy> wave;
+        public List<Enemy> wave;
     }
 
-    public SurvivalModeHandler.LevelEnemies CurrentWave
+    public LevelEnemies CurrentWave
     {
         get
         {
@@ -74,21 +74,21 @@ public class SurvivalModeHandler : MonoBehaviour
             // Delay factor is reset every full cycle and never changed, so delays run as
             // configured.
             m_DelayFactor = 1f;
-            foreach (SurvivalModeHandler.LevelEnemies _wave in zombies)
+            foreach (LevelEnemies wave in zombies)
             {
-                m_CurrentWave = _wave;
-                foreach (SurvivalModeHandler.Enemy _enemy in _wave.wave)
+                m_CurrentWave = wave;
+                foreach (Enemy enemy in wave.wave)
                 {
                     // Zero or negative delays spawn in the same frame as the previous enemy.
-                    if (_enemy.delay > 0)
+                    if (enemy.delay > 0)
                     {
-                        yield return new WaitForSeconds(_enemy.delay * m_DelayFactor);
+                        yield return new WaitForSeconds(enemy.delay * m_DelayFactor);
                     }
                     // Spawns are skipped, not queued, while 5 or more tagged enemies live, so a
                     // wave can yield fewer enemies.
                     if (GameObject.FindGameObjectsWithTag("Enemy").Length < 5)
                     {
-                        Instantiate(_enemy.prefab, _enemy.spawnPoint.position, _enemy.spawnPoint.transform.rotation);
+                        Instantiate(enemy.prefab, enemy.spawnPoint.position, enemy.spawnPoint.rotation);
 
                     }
                 }
