@@ -49,7 +49,7 @@ public class EnemyManager : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             Transform child = transform.GetChild(i);
-            if (Vector3.Distance(player.transform.position, child.position) <= spawnDistance)
+            if (Vector3.Distance(player.position, child.position) <= spawnDistance)
             {
                 close.Add(child);
             }
@@ -71,7 +71,7 @@ public class EnemyManager : MonoBehaviour
                 Debug.Log("I reached this point 3");
                 Debug.Log(close.Count);
             }
-            int wp = Random.Range(0, enemy.Length);
+            int enemyIndex = Random.Range(0, enemy.Length);
             foreach (Transform location in locations)
             {
                 Debug.Log("I reached this point 4");
@@ -80,7 +80,7 @@ public class EnemyManager : MonoBehaviour
                 // most 3 are alive at once.
                 if (GameObject.FindGameObjectsWithTag("Enemy").Length <= 2)
                 {
-                    GameObject go = Instantiate(enemy[wp], location.position, location.rotation) as GameObject;
+                    GameObject go = Instantiate(enemy[enemyIndex], location.position, location.rotation) as GameObject;
                     go.transform.Rotate(Vector3.up, Random.Range(0.0f, 360.0f));
                 }
                 Debug.Log("I reached this point 5");
