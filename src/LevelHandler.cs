@@ -64,7 +64,6 @@ public class LevelHandler : MonoBehaviour {
     {
         levelWin.SetActive(true);
         WatchDog._iswin = true;
-        WatchDog._iswin = true;
         GameObject.FindGameObjectWithTag("GameController").GetComponent<LevelMasterHandler>().LevelUnlocker();
          // The game stops here, and the menu buttons reset the time scale.
          Time.timeScale = 0f;
