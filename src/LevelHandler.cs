@@ -21,8 +21,8 @@ public class LevelHandler : MonoBehaviour {
 
     void Start()
     {
-        player.transform.position = new Vector3(playerPosition.position.x, playerPosition.position.y, playerPosition.position.z);
-        player.transform.eulerAngles = new Vector3(playerPosition.eulerAngles.x, playerPosition.eulerAngles.y, playerPosition.eulerAngles.z);
+        player.transform.position = playerPosition.position;
+        player.transform.eulerAngles = playerPosition.eulerAngles;
         GameObject.Find("Canvas").GetComponent<PlayerControls>().AssignPlayer();
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<v3rdPersonCamera>().enabled = true;
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<v3rdPersonCamera>().AssignPlayer();
